@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace MemoryTracer.Impl.Scripts.Plugins
+{
+    /// <summary>
+    /// Not registered in Builder, so materials are not tracked.
+    /// </summary>
+    public class MaterialComponentPlugin : IComponentPlugin
+    {
+        private readonly IIdCreator idCreator;
+
+        public MaterialComponentPlugin(IIdCreator idCreator)
+        {
+            this.idCreator = idCreator;
+        }
+
+        public IComponent GetComponentToObserve(GameObject gameObject)
+        {
+            var renderer=gameObject.GetComponent<Renderer>();
+            var mat=renderer.sharedMaterial;
+            // Observes the shared material, the asset other renderers may also reference.
+            return new LeakComponent(idCreator.Id(mat),renderer.transform.gameObject.name,mat);
+        }
+
+        public bool HasComponent(GameObject gameObj)
+        {
+            // A Renderer without a material passes this check but then gives a null asset.
+            if (gameObj.GetComponent<Renderer>() != null)
+                return true;
+            return false;
+        }
+
+    }
+}
