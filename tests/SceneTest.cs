@@ -1,5 +1,7 @@
 using System;
 using System.Threading;
+using CyraVex.Contracts.Core.DI;
+using CyraVex.Core.Services.Standalone;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +15,11 @@ namespace CyraVex.Tests
     /// </summary>
     public abstract class SceneTest : IDisposable
     {
+        /// <summary>
+        /// As the first scene does: the start on a GameObject, whose Awake builds the container.
+        /// </summary>
+        protected static IContainer StartContainer() => new GameObject("Start").AddComponent<StandaloneStart>().Container;
+
         protected static void PlayFrames(int count)
         {
             for (var i = 0; i < count; i++)

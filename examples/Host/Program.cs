@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using CyraVex.Core.Services.Standalone;
 using CyraVex.FpsViewer.View;
 using UnityEngine;
 
@@ -12,6 +13,7 @@ namespace CyraVex.Examples.Host
     {
         public static void Main()
         {
+            new GameObject("Start").AddComponent<StandaloneStart>();
             var fps = new GameObject("FpsViewer").AddComponent<FpsViewerBehaviour>();
             fps.OnFpsChanged.AddListener(text => Console.WriteLine(text));
 
