@@ -41,7 +41,7 @@ namespace CyraVex.Tests
             StandInPlayer.Frame();
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             foreach (var gameObject in UnityEngine.Object.FindObjectsOfType<GameObject>())
                 UnityEngine.Object.Destroy(gameObject);
