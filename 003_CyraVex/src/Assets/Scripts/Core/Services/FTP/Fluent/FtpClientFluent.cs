@@ -30,7 +30,7 @@ namespace CyraVex.Assets.Scripts.Core.Services.FTP.Fluent
 			
 			// The connect result is ignored, so the upload is attempted even when connecting
 			// failed.
-			Action<bool> WhenConnected = b => _engine.UploadFileAsync(file, dir, uploadComplete, progressChanged);
+			Action<bool> WhenConnected = b => _engine.UploadFileAsync(file, $"{dir}/{fileName}", uploadComplete, progressChanged);
 
 			if (!_engine.IsConnected)
 				Connect(data, WhenConnected);
