@@ -1,0 +1,49 @@
+using System.Reflection;
+using MemoryTracer.Impl.Scripts;
+using MemoryTracer.Impl.Scripts.View;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace CyraVex.Tests
+{
+    public class MemoryTracerTests : SceneTest
+    {
+        private static GameObject Child(GameObject parent, string name)
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+
+        private static Texture2D Textured(string name)
+        {
+            var texture = new Texture2D(1, 1) { name = "wood" };
+            new GameObject(name).AddComponent<MeshRenderer>().sharedMaterial = new Material { mainTexture = texture };
+            return texture;
+        }
+
+        [Fact]
+        public void DestroyedObjectsWhoseTexturesStayAreListedOnce()
+        {
+            var root = new GameObject("Tracer");
+            Child(root, "Injector").AddComponent<SceneInjector>();
+            var view = Child(root, "View").AddComponent<LeakViewBehaviour>();
+            var group = Child(view.gameObject, "Group");
+            typeof(LeakViewBehaviour).GetField("GroupView", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, group);
+            root.AddComponent<Builder>();
+            var kept = Textured("kept");
+            var released = Textured("released");
+            new GameObject("meshOnly").AddComponent<MeshFilter>().sharedMesh = new Mesh();
+            PlayFrames(1);
+
+            foreach (var name in new[] { "kept", "released", "meshOnly" })
+                Object.Destroy(GameObject.Find(name));
+            Object.Destroy(released);
+            PlayFrames(3);
+
+            var text = Assert.Single(group.GetComponentsInChildren<Text>());
+            Assert.Equal($"kept:Texture2D:wood:{kept.GetInstanceID()}", text.text);
+        }
+    }
+}
