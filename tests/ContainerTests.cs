@@ -59,6 +59,8 @@ namespace CyraVex.Tests
             var given = new OtherThing();
             container.For<OtherThing>().Use(given);
             container.For<object>().Use(c => c);
+            container.Set<IComparable, Version>();
+            container.Set<IComparable, string>("last");
             container.For<IThing>().Add<Thing>();
             container.For<IThing>().Add<OtherThing>();
 
@@ -66,6 +68,7 @@ namespace CyraVex.Tests
             Assert.NotSame(container.GetInstance<Thing>(), container.GetInstance<Thing>());
             Assert.Same(given, container.GetInstance<OtherThing>());
             Assert.Same(container, container.GetInstance<object>());
+            Assert.Equal("last", container.GetInstance<IComparable>());
             var added = container.GetInstance<IEnumerable<IThing>>().ToArray();
             Assert.Collection(added, a => Assert.IsType<Thing>(a), a => Assert.IsType<OtherThing>(a));
             var missing = Assert.Throws<InvalidOperationException>(() => container.GetInstance<IDisposable>());

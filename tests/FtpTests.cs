@@ -25,7 +25,6 @@ namespace CyraVex.Tests
         {
             _server = Process.Start(new ProcessStartInfo("/usr/bin/python3",
                 new[] { "-m", "pyftpdlib", "-i", "127.0.0.1", "-p", "21", "-w", "-u", "user", "-P", "secret", "-d", _served }) { RedirectStandardError = true });
-            _server.ErrorDataReceived += (s, e) => { };
             _server.BeginErrorReadLine();
             for (var tries = 0; ; tries++)
             {

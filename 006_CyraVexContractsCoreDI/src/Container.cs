@@ -5,15 +5,13 @@ using System.Linq;
 namespace CyraVex.Contracts.Core.DI
 {
     /// <summary>
-    /// Resolves contracts from the loaded registries and from its own For and Set calls, which count
-    /// as loaded last. Among Use mappings of one contract the last wins; UseIfNone mappings count only
-    /// when no Use maps the contract. Add mappings are resolved together as IEnumerable of the
-    /// contract.
+    /// Resolves contracts from the loaded registries and from its own For and Set calls, in the order
+    /// they came. Among Use mappings of one contract the last wins; UseIfNone mappings count only when
+    /// no Use maps the contract. Add mappings are resolved together as IEnumerable of the contract.
     /// </summary>
     public class Container : IMainRegistry, IContainer
     {
         private readonly List<Registry> _registries = new List<Registry>();
-        private readonly Registry _own = new Registry();
         private readonly Dictionary<RegistryConstraintBase, object> _singletons = new Dictionary<RegistryConstraintBase, object>();
 
         public void Load(IEnumerable<Registry> registries) => _registries.AddRange(registries);
@@ -22,21 +20,29 @@ namespace CyraVex.Contracts.Core.DI
 
         public T GetInstance<T>() => (T)Resolve(typeof(T));
 
-        public IRegistryConstraint<T> For<T>() where T : class => _own.For<T>();
+        public IRegistryConstraint<T> For<T>() where T : class => Own().For<T>();
 
-        public void Set<T1, T2>(T2 instance) where T2 : T1 => _own.UseConstraints.Add(new SetConstraint(_own, typeof(T1), typeof(T2), instance));
+        public void Set<T1, T2>(T2 instance) where T2 : T1 => new SetConstraint(Own(), typeof(T1), typeof(T2), instance);
 
-        public void Set<T1, T2>() where T2 : T1 => _own.UseConstraints.Add(new SetConstraint(_own, typeof(T1), typeof(T2), null));
+        public void Set<T1, T2>() where T2 : T1 => new SetConstraint(Own(), typeof(T1), typeof(T2), null);
 
-        private IEnumerable<Registry> Registries => _registries.Append(_own);
+        /// <summary>
+        /// A registry of its own for each call keeps the calls in order with the loaded registries.
+        /// </summary>
+        private Registry Own()
+        {
+            var registry = new Registry();
+            _registries.Add(registry);
+            return registry;
+        }
 
         private RegistryConstraintBase Find(Type contract) =>
-            Registries.SelectMany(r => r.UseConstraints).LastOrDefault(c => c.FromType == contract)
-            ?? Registries.SelectMany(r => r.UseIfNoneConstraints).LastOrDefault(c => c.FromType == contract);
+            _registries.SelectMany(r => r.UseConstraints).LastOrDefault(c => c.FromType == contract)
+            ?? _registries.SelectMany(r => r.UseIfNoneConstraints).LastOrDefault(c => c.FromType == contract);
 
         private IEnumerable<RegistryConstraintBase> Added(Type contract) =>
             contract.IsGenericType && contract.GetGenericTypeDefinition() == typeof(IEnumerable<>)
-                ? Registries.SelectMany(r => r.AddConstraints).Where(c => c.FromType == contract.GetGenericArguments()[0])
+                ? _registries.SelectMany(r => r.AddConstraints).Where(c => c.FromType == contract.GetGenericArguments()[0])
                 : Enumerable.Empty<RegistryConstraintBase>();
 
         private bool CanResolve(Type contract) => Find(contract) != null || Added(contract).Any();
@@ -86,6 +92,7 @@ namespace CyraVex.Contracts.Core.DI
                 FromType = fromType;
                 ToType = toType;
                 Instance = instance;
+                registry.UseConstraints.Add(this);
             }
         }
     }
