@@ -8,27 +8,21 @@ namespace UnityEngine
 {
     public class Texture : Object
     {
-        protected Texture(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
-
-        public int width { get; }
-
-        public int height { get; }
     }
 
+    /// <summary>
+    /// Holds no pixels, so the size is not kept.
+    /// </summary>
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) : base(width, height)
+        public Texture2D(int width, int height)
         {
         }
     }
 
     public class RenderTexture : Texture
     {
-        public RenderTexture(int width, int height, int depth) : base(width, height)
+        public RenderTexture(int width, int height, int depth)
         {
         }
     }

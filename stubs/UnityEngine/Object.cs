@@ -54,8 +54,6 @@ namespace UnityEngine
 
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
-        public T GetComponent<T>() => gameObject.GetComponent<T>();
-
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
     }
 
