@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using MemoryTracer.Impl.Scripts;
 using MemoryTracer.Impl.Scripts.View;
@@ -16,15 +17,15 @@ namespace CyraVex.Tests
             return child;
         }
 
-        private static Texture2D Textured(string name)
+        private static Material Textured(string name)
         {
-            var texture = new Texture2D(1, 1) { name = "wood" };
-            new GameObject(name).AddComponent<MeshRenderer>().sharedMaterial = new Material { mainTexture = texture };
-            return texture;
+            var material = new Material { name = "varnish", mainTexture = new Texture2D(1, 1) { name = "wood" } };
+            new GameObject(name).AddComponent<MeshRenderer>().sharedMaterial = material;
+            return material;
         }
 
         [Fact]
-        public void DestroyedObjectsWhoseTexturesStayAreListedOnce()
+        public void DestroyedObjectsWhoseTexturesAndMaterialsStayAreListed()
         {
             var root = new GameObject("Tracer");
             Child(root, "Injector").AddComponent<SceneInjector>();
@@ -34,16 +35,21 @@ namespace CyraVex.Tests
             root.AddComponent<Builder>();
             var kept = Textured("kept");
             var released = Textured("released");
+            Textured("standing");
             new GameObject("meshOnly").AddComponent<MeshFilter>().sharedMesh = new Mesh();
             PlayFrames(1);
 
             foreach (var name in new[] { "kept", "released", "meshOnly" })
                 Object.Destroy(GameObject.Find(name));
-            Object.Destroy(released);
+            Object.Destroy(released.mainTexture);
             PlayFrames(3);
 
-            var text = Assert.Single(group.GetComponentsInChildren<Text>());
-            Assert.Equal($"kept:Texture2D:wood:{kept.GetInstanceID()}", text.text);
+            Assert.Equal(new[]
+            {
+                $"kept:Texture2D:wood:{kept.mainTexture.GetInstanceID()}",
+                $"kept:Material:varnish:{kept.GetInstanceID()}",
+                $"released:Material:varnish:{released.GetInstanceID()}",
+            }.Order(), group.GetComponentsInChildren<Text>().Select(text => text.text).Order());
         }
     }
 }

@@ -27,7 +27,7 @@ namespace MemoryTracer.Impl.Scripts
             return new SceneController(
                 new IComponentPlugin[]{
                     new TextureComponentPlugin(id_creator),
-                    new TextureComponentPlugin(id_creator),
+                    new MaterialComponentPlugin(id_creator),
                     new MeshComponentPlugin(id_creator)
                 }
             );

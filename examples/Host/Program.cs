@@ -31,7 +31,7 @@ namespace CyraVex.Examples.Host
             tracer.AddComponent<Builder>();
 
             var textured = new GameObject("Textured");
-            textured.AddComponent<MeshRenderer>().sharedMaterial = new Material { mainTexture = new Texture2D(1, 1) { name = "Checker" } };
+            textured.AddComponent<MeshRenderer>().sharedMaterial = new Material { name = "Painted", mainTexture = new Texture2D(1, 1) { name = "Checker" } };
 
             for (var frame = 0; frame < 180; frame++)
             {

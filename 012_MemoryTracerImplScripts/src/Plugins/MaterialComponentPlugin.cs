@@ -2,9 +2,6 @@ using UnityEngine;
 
 namespace MemoryTracer.Impl.Scripts.Plugins
 {
-    /// <summary>
-    /// Not registered in Builder, so materials are not tracked.
-    /// </summary>
     public class MaterialComponentPlugin : IComponentPlugin
     {
         private readonly IIdCreator idCreator;
