@@ -6,9 +6,9 @@ namespace CyraVex.Core.Services.Standalone
     public class StandalonePdfViewer : IPdfViewer
     {
         /// <summary>
-        /// Process.Start with a bare filename relies on shell association, so the system's default
+        /// Process.Start through the shell relies on its file association, so the system's default
         /// PDF viewer opens it.
         /// </summary>
-        public void OpenPdf(string filename) => Process.Start(filename);
+        public void OpenPdf(string filename) => Process.Start(new ProcessStartInfo(filename) { UseShellExecute = true });
     }
 }
