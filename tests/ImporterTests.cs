@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using CyraVex.Contracts.Core.DI;
 using CyraVex.Contracts.Core.Services;
 using CyraVex.Contracts.Core.Services.Importer3D;
@@ -61,6 +62,22 @@ namespace CyraVex.Tests
             Assert.Equal(0.4f, MaterialOf("shiny").GetFloat("_Glossiness"), 3);
             Assert.Equal(0.5f, MaterialOf("shiny").color.r);
             Assert.Equal(Color.white, MaterialOf("black").color);
+        }
+
+        [Fact]
+        public void StartFinishesAfterTheWorkerHasEndedAndLeavesAMetallicNameWithoutMarkers()
+        {
+            var file = Path.Combine(_dir, "plain.obj");
+            File.WriteAllText(file, string.Join("\n", "v 0 0 0", "v 1 0 0", "v 1 1 0", "usemtl metallic", "f 1 2 3"));
+            string loaded = null;
+            _importer.Init(file, _parent);
+            var load = _importer.Start(name => loaded = name, e => throw e);
+            Assert.True(load.MoveNext());
+            // No frame is played meanwhile, so the worker ends with its completion still queued.
+            Thread.Sleep(500);
+            PlayUntil(() => !load.MoveNext());
+
+            Assert.Equal(file, loaded);
         }
 
         [Fact]

@@ -118,16 +118,17 @@ namespace CyraVex.Assets.Scripts.Core.Services
                              // The material name carries the values as percentages: the metallic
                              // value sits between "{" and "<", and the gloss value sits between
                              // "<" and "(". For example "{80<40(" sets _Metallic 0.8 and
-                             // _Glossiness 0.4.
+                             // _Glossiness 0.4. A name without these markers in that order is left
+                             // as it is.
                              if (r.material.name.Contains("metallic"))
                              {
                                 string materialName = r.material.name;
+                                if (materialName.IndexOf("{") < 0 || materialName.IndexOf("<") < materialName.IndexOf("{") || materialName.IndexOf("(") < materialName.IndexOf("<"))
+                                    continue;
                                 string metallicStart = materialName.Substring(materialName.IndexOf("{") + 1, materialName.IndexOf("<") - materialName.IndexOf("{")-1);
                                 string roughnessStart = materialName.Substring(materialName.IndexOf("<") + 1, materialName.IndexOf("(") - materialName.IndexOf("<")-1);
-                                float metallicRatio = 1;
-                                float roughnessRatio = 0.5f;
-                                float.TryParse(metallicStart,out metallicRatio);
-                                float.TryParse(roughnessStart, out roughnessRatio);
+                                float metallicRatio = float.TryParse(metallicStart, out var metallic) ? metallic : 1;
+                                float roughnessRatio = float.TryParse(roughnessStart, out var roughness) ? roughness : 0.5f;
                                 r.material.SetFloat("_Metallic", metallicRatio / 100);
                                 r.material.SetFloat("_Glossiness", roughnessRatio / 100);
                             }
@@ -146,6 +147,11 @@ namespace CyraVex.Assets.Scripts.Core.Services
             {
                 yield return null;
             }
+
+            // An ended worker has already queued its completion or its error, which the dispatcher
+            // runs in the next frame's Update, before this coroutine resumes.
+            if (!finished)
+                yield return null;
 
             if (!finished)
             {
@@ -233,13 +239,19 @@ namespace CyraVex.Assets.Scripts.Core.Services
                     {
                         var loadedGameObject =
                         BuildGameObject(options, fileExtension, wrapperGameObject);
-                        if (onAssetLoaded != null)
+                        try
                         {
-                            onAssetLoaded(loadedGameObject);
+                            if (onAssetLoaded != null)
+                            {
+                                onAssetLoaded(loadedGameObject);
+                            }
                         }
-                        // Releases the import data only after the object is built and the callback
-                        // has returned.
-                        ReleaseImport();
+                        finally
+                        {
+                            // Releases the import data only after the object is built and the
+                            // callback has returned or thrown.
+                            ReleaseImport();
+                        }
                     },
                     OnException);
             }
