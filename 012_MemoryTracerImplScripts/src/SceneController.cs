@@ -27,22 +27,22 @@ namespace MemoryTracer.Impl.Scripts
 
         public void CheckMemory()
         {
-            // Runs every frame over the whole CheckList, so an asset still alive is added to
-            // PossibleLeaks again on each call.
+            // Runs every frame over the whole CheckList; an asset still alive is added to
+            // PossibleLeaks once.
             foreach (var item in CheckList)
             {
                 // Unity's overloaded != treats a destroyed Object as null, so only assets still in
                 // memory count.
-                if (item.Object != null)
+                if (item.Object != null && !PossibleLeaks.Contains(item))
                     PossibleLeaks.Add(item);
             }
         }
 
         public void GameObjectDestroyed(string name)
         {
-            // Throws KeyNotFoundException if the name was never remembered, e.g. an object with no
-            // tracked assets.
-            CheckList.AddRange(ComponentMap[name]);
+            // A name that was never remembered, e.g. an object with no tracked assets, adds nothing.
+            if (ComponentMap.TryGetValue(name, out var components))
+                CheckList.AddRange(components);
             ComponentMap.Remove(name);
         }
 
@@ -65,13 +65,13 @@ namespace MemoryTracer.Impl.Scripts
                     var scenePlugin = obj.GetComponent<ScenePlugin>();
                     if (scenePlugin == null)
                     {
-                        // Setting Controller here means the new ScenePlugin skips the scene search
-                        // in SafeController.
+                        // Awake has searched the scene and found no controller; setting it here
+                        // lets OnDestroy skip the search in SafeController.
                         scenePlugin = obj.AddComponent<ScenePlugin>();
                         scenePlugin.Controller = this;
                     }
-                    // Keyed by object name, so objects sharing a name share one entry and one
-                    // destroy empties it for all.
+                    // Keyed by object name and instance id, so objects sharing a name keep
+                    // their own entries.
                     var key = scenePlugin.GameObjectId;
                     correspondingComponents.ForEach(c => RememberComponent(key, c));
 
@@ -85,9 +85,8 @@ namespace MemoryTracer.Impl.Scripts
             {
                 ComponentMap[name] = new List<IComponent>();
             }
-            // Contains uses reference equality here, so a fresh LeakComponent per scan is always
-            // added again.
-            if (!ComponentMap[name].Contains(component))
+            // Each scan makes a fresh LeakComponent, so the same asset is matched by its id.
+            if (!ComponentMap[name].Any(c => c.Name == component.Name))
             {
                 ComponentMap[name].Add(component);
             }

@@ -18,18 +18,19 @@ namespace MemoryTracer.Impl.Scripts
         }
 
         /// <summary>
-        /// Caches the name at Awake so a later rename does not change the key used on destroy.
+        /// Caches the key at Awake so a later rename does not change the key used on destroy. The
+        /// instance id keeps objects that share a name apart.
         /// </summary>
         public void Awake()
         {
-            _name = gameObject.name;
+            _name = gameObject.name + ":" + gameObject.GetInstanceID();
             SafeController();
         }
 
         private void SafeController()
         {
-            // GetComponent with an interface type finds any component implementing it; First
-            // throws if none exists.
+            // GetComponent with an interface type finds any component implementing it; with none,
+            // the controller stays null.
             if (Controller == null)
             {
                 var objs = UnityEngine.Object.FindObjectsOfType<GameObject>();
@@ -38,8 +39,9 @@ namespace MemoryTracer.Impl.Scripts
                 if (!objs.Any())
                     return;
                 var controllerObj = objs
-                    .First(f => f != null && f.GetComponent<ISceneContoller>() != null);
-                Controller = controllerObj.GetComponent<ISceneContoller>();
+                    .FirstOrDefault(f => f != null && f.GetComponent<ISceneContoller>() != null);
+                if (controllerObj != null)
+                    Controller = controllerObj.GetComponent<ISceneContoller>();
             }
         }
 
@@ -48,7 +50,7 @@ namespace MemoryTracer.Impl.Scripts
             get
             {
 
-                if (string.IsNullOrEmpty(_name)) _name = gameObject.name;
+                if (string.IsNullOrEmpty(_name)) _name = gameObject.name + ":" + gameObject.GetInstanceID();
                 return _name;
             }
         }

@@ -21,8 +21,8 @@ namespace MemoryTracer.Impl.Scripts.Plugins
 
         public bool HasComponent(GameObject gameObj)
         {
-            // A Renderer without a material passes this check but then gives a null asset.
-            if (gameObj.GetComponent<Renderer>() != null)
+            var renderer = gameObj.GetComponent<Renderer>();
+            if (renderer != null && renderer.sharedMaterial != null)
                 return true;
             return false;
         }

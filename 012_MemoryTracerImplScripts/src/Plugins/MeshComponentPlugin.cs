@@ -11,18 +11,18 @@ namespace MemoryTracer.Impl.Scripts.Plugins
         }
 
         /// <summary>
-        /// Observes the MeshFilter component itself, so the leak check tracks that component rather
-        /// than the mesh asset.
+        /// Observes the filter's mesh asset, which can outlive the object.
         /// </summary>
         public IComponent GetComponentToObserve(GameObject gameObj)
         {
-            var mesh = gameObj.GetComponent<MeshFilter>();
+            var mesh = gameObj.GetComponent<MeshFilter>().sharedMesh;
             return new LeakComponent(idCreator.Id(mesh), gameObj.name, mesh);
         }
 
         public bool HasComponent(GameObject gameObj)
         {
-            return gameObj.GetComponent<MeshFilter>() != null;
+            var filter = gameObj.GetComponent<MeshFilter>();
+            return filter != null && filter.sharedMesh != null;
         }
     }
 }

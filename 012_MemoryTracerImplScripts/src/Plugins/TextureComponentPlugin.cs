@@ -22,8 +22,7 @@ namespace MemoryTracer.Impl.Scripts.Plugins
         public bool HasComponent(GameObject gameObj)
         {
             var renderer = gameObj.GetComponent<Renderer>();
-            // Throws if the renderer has no shared material, since mainTexture is read unguarded.
-            if (renderer != null && renderer.sharedMaterial.mainTexture != null)
+            if (renderer != null && renderer.sharedMaterial != null && renderer.sharedMaterial.mainTexture != null)
                 return true;
             return false;
         }
